@@ -1,0 +1,50 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.AI;
+
+
+
+public class PoliceFunctionality : MonoBehaviour
+{
+
+
+    
+
+    void OnTriggerStay(Collider C)
+    {
+        
+       
+        
+            if ((C.gameObject.name == "PoliceCar" || C.gameObject.tag == "Player"))
+            {
+                if (!Constants.isLevelCompleted && Constants.isPoliceCar)
+                {
+                    Debug.Log("Collider:" + C.name);
+                    // OnTriggerStay fires on every physics step while overlapping, so each step
+                    // starts another five-second fail coroutine.
+                    StartCoroutine(LevelFailAfterDelay(5f));
+
+                }
+            }
+        
+
+       
+        
+    }
+
+    private IEnumerator LevelFailAfterDelay(float wait)
+    {
+        
+        yield return new WaitForSeconds(wait);
+
+        Constants.isLevelFailed = true;
+        // Passes 2 seconds as the delay before the failure screen.
+        UIHelper.Instance.levelFailFunction(2f);
+
+    }
+
+   
+
+}
