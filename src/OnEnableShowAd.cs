@@ -38,6 +38,7 @@ public class OnEnableShowAd : MonoBehaviour
 
     void loadAd()
     {
+        MoPubManager.Load_Interstitial(MoPubManager.interstitial_GO);
     }
 
 

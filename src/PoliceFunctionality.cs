@@ -9,6 +9,8 @@ using UnityEngine.AI;
 public class PoliceFunctionality : MonoBehaviour
 {
 
+    bool OneShotCheck;
+
 
     
 
@@ -19,11 +21,10 @@ public class PoliceFunctionality : MonoBehaviour
         
             if ((C.gameObject.name == "PoliceCar" || C.gameObject.tag == "Player"))
             {
-                if (!Constants.isLevelCompleted && Constants.isPoliceCar)
+                if (!Constants.isLevelCompleted && Constants.isPoliceCar && OneShotCheck == false)
                 {
                     Debug.Log("Collider:" + C.name);
-                    // OnTriggerStay fires on every physics step while overlapping, so each step
-                    // starts another five-second fail coroutine.
+                    OneShotCheck = true;
                     StartCoroutine(LevelFailAfterDelay(5f));
 
                 }
