@@ -20,7 +20,7 @@ public class InGamePlayAds : MonoBehaviour
 
     public void GamePlayEndAd()
     {
-        	Debug.Log("Before GamePlay Banner Is Showing");
+        	Debug.Log("GamePlay End Ad Is Showing");
     }
 
     public void RestartAd()
