@@ -40,6 +40,13 @@ public class PoliceFunctionality : MonoBehaviour
         
         yield return new WaitForSeconds(wait);
 
+        // Reaching the objective or the finish within the delay calls the catch off.
+        if (Constants.isLevelCompleted || !Constants.isPoliceCar)
+        {
+            OneShotCheck = false;
+            yield break;
+        }
+
         Constants.isLevelFailed = true;
         // Passes 2 seconds as the delay before the failure screen.
         UIHelper.Instance.levelFailFunction(2f);

@@ -139,6 +139,8 @@ public class UIHelper : MonoBehaviour
     {
         playButtonSounds();
         Time.timeScale = 1;
+        Constants.isPoliceCar = false;
+        siren.Stop();
         Application.LoadLevel("LevelSelection");
     }
 

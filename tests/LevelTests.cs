@@ -263,9 +263,27 @@ public class LevelTests : SceneTest
         Collider player = ui.player.GetComponent<Collider>();
         Stay(police, player, 6f);
         Constants.isPoliceCar = true;
+        Stay(police, player, 1f);
         Constants.isLevelCompleted = true;
         Stay(police, player, 6f);
         Assert.Equal(0, Count("Level Fail"));
         Assert.False(Constants.isLevelFailed);
+    }
+
+    [Fact]
+    public void PoliceCatchIsCalledOffWhenTheChaseEndsWithinTheDelayAndALaterChaseCatchesAgain()
+    {
+        UIHelper ui = Level();
+        PoliceFunctionality police = new GameObject("Police").AddComponent<PoliceFunctionality>();
+        Collider player = ui.player.GetComponent<Collider>();
+        Constants.isPoliceCar = true;
+        Stay(police, player, 1f);
+        Constants.isPoliceCar = false;
+        Run(5f);
+        Assert.False(Constants.isLevelFailed);
+
+        Constants.isPoliceCar = true;
+        Stay(police, player, 5.1f);
+        Assert.True(Constants.isLevelFailed);
     }
 }

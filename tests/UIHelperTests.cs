@@ -74,6 +74,7 @@ public class UIHelperTests : SceneTest
         Assert.Equal(1, Count("MoPub: banner shown"));
 
         Leave(ui, ui.Next);
+        Assert.False(Constants.isPoliceCar || ui.siren.isPlaying);
         Assert.Equal("LevelSelection", Application.loadedLevelName);
 
         Constants.parkingsCount = 4;
