@@ -72,8 +72,8 @@ public class GymPoint : MonoBehaviour
         GymDoneButton.SetActive(true);
         GymStartButton.SetActive(false);
 
-        PlayerObj.gameObject.transform.position = gymPointToStart.gameObject.transform.position;
-        PlayerObj.gameObject.transform.localRotation = gymPointToStart.gameObject.transform.localRotation;
+        PlayerObj.transform.position = gymPointToStart.transform.position;
+        PlayerObj.transform.localRotation = gymPointToStart.transform.localRotation;
 
         for (int i = 0; i < objectsToOnOff.Length; i++)
         {

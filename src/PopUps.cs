@@ -33,11 +33,11 @@ public class PopUps : MonoBehaviour
         Handheld.Vibrate();
         GameObject go;
 
-        go = Instantiate(Crashed) as GameObject;
+        go = Instantiate(Crashed);
         // Passing false keeps the prefab's local layout under the parent.
         go.transform.SetParent(PrefabInstantiationObj.transform, false);
         // Each call adds a new copy, removed after 9 s of scaled time.
-        Destroy(go.gameObject, 9);
+        Destroy(go, 9);
 
         audioSource.PlayOneShot(CrashedClip);
     }
@@ -47,9 +47,9 @@ public class PopUps : MonoBehaviour
         Handheld.Vibrate();
         GameObject go;
 
-        go = Instantiate(Success) as GameObject;
+        go = Instantiate(Success);
         go.transform.SetParent(PrefabInstantiationObj.transform, false);
-        Destroy(go.gameObject, 9);
+        Destroy(go, 9);
 
         audioSource.PlayOneShot(SuccessClip);
     }
@@ -59,9 +59,9 @@ public class PopUps : MonoBehaviour
         Handheld.Vibrate();
         GameObject go;
 
-        go = Instantiate(TimesUp) as GameObject;
+        go = Instantiate(TimesUp);
         go.transform.SetParent(PrefabInstantiationObj.transform, false);
-        Destroy(go.gameObject, 9);
+        Destroy(go, 9);
 
         audioSource.PlayOneShot(TimesUpClip);
 
