@@ -48,7 +48,7 @@ public class PoliceFunctionality : MonoBehaviour
         }
 
         Constants.isLevelFailed = true;
-        // Passes 2 seconds as the delay before the failure screen.
+        // The fail pop-up shows now; time freezes 2 seconds later.
         UIHelper.Instance.levelFailFunction(2f);
 
     }
